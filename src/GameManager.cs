@@ -142,6 +142,9 @@ public class GameManager : MonoBehaviour {
 
     public void OnClick_menu()
     {
+		// The pause left timeScale at 0, and it outlasts the load.
+		Time.timeScale = 1f;
+		SceneManager.LoadScene("main");
     }
 
 	IEnumerator youWin(){
