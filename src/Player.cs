@@ -39,8 +39,8 @@ public class PLayer : MonoBehaviour
 	IEnumerator intro(){
 		transform.localPosition = new Vector3(0,-6,0);
 		yield return new WaitForSeconds(5);
-		// Lerp by deltaTime only approaches -3, so the loop stops at -2.9 and snaps the rest.
-		while(transform.localPosition.y<-2.9){
+		// Lerp by deltaTime only approaches -3 from below, so the loop stops at -3.1 and snaps the rest.
+		while(transform.localPosition.y<-3.1){
 			transform.localPosition = Vector3.Lerp(transform.localPosition, new Vector3(0,-3,0), Time.deltaTime);
 			yield return null;
 		}
