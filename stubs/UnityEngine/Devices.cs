@@ -60,16 +60,18 @@ namespace UnityEngine {
 		}
 	}
 
-	/// <summary>Makes no sound: it only tells whether it plays.</summary>
+	/// <summary>Makes no sound: it only tells whether its clip, length seconds long, plays.</summary>
 	public class AudioSource : Behaviour {
-		public bool isPlaying { get; private set; }
+		public float length;
+		float end;
+		public bool isPlaying => Engine.time < end;
 
 		public void Play() {
-			isPlaying = true;
+			end = Engine.time + length;
 		}
 
 		public void Pause() {
-			isPlaying = false;
+			end = 0;
 		}
 	}
 

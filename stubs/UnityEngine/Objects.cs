@@ -166,7 +166,8 @@ namespace UnityEngine {
 		static List<Routine> routines = new List<Routine>();
 		static HashSet<(Collider2D, Collider2D)> touching = new HashSet<(Collider2D, Collider2D)>();
 		static int frame;
-		static float time, fixedTime;
+		internal static float time;
+		static float fixedTime;
 
 		internal static List<T> all<T>() {
 			var found = new List<T>();
