@@ -70,15 +70,15 @@ public class PLayer : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Pushes away from the tapped side: y is +1 or -1 from the sign of player x minus tap x. A tap
-	/// at exactly the player's x divides zero by zero.
+	/// Pushes away from the tapped side: y is +1 or -1 from the sign of player x minus tap x, and 0
+	/// for a tap at exactly the player's x, which has no side.
 	/// </summary>
 	public void addForce(float xViewPoint){
 		if (!GameManager.singleTone.gamePaused){
 			Vector3 v = Camera.main.WorldToViewportPoint(transform.position);
 			float h = Mathf.Abs(v.x - xViewPoint);
 			float x = 1;
-			float y = (v.x - xViewPoint) / h;
+			float y = h == 0 ? 0 : (v.x - xViewPoint) / h;
 			rigidBody.AddForce(new Vector2(impulseForce*x*y, 0), ForceMode2D.Impulse);
 		}
 	}

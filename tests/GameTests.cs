@@ -58,6 +58,8 @@ public class GameTests {
 	public void theMousePushesThePieceAwayAndTheSpringDrawsItBack() {
 		Transform piece = start().player.transform;
 		Example.command("play");
+		Example.command("mouse 0.5 0.1");
+		Assert.Equal(0, piece.position.x);
 		Example.command("mouse 0.1 1");
 		Assert.True(piece.position.x > 0.5f);
 		Example.command("wait 2");
