@@ -112,7 +112,7 @@ public static class Example {
 	static Text text(string name, Transform parent, string value, float alpha) {
 		Text t = make(name, parent, 0, 0).AddComponent<Text>();
 		t.text = value;
-		t.color = new Color { r = 1, g = 1, b = 1, a = alpha };
+		t.color = new Color { a = alpha };
 		return t;
 	}
 

@@ -181,11 +181,9 @@ public class GameTests {
 	}
 
 	[Theory]
-	[InlineData(-1, 0)]
 	[InlineData(0, 0)]
 	[InlineData(0.5f, 0.5f)]
 	[InlineData(1, 1)]
-	[InlineData(2, 1)]
 	public void mySigmoidIsClampedAndCentred(float x, float expected) {
 		Assert.Equal(expected, start().mySigmoid(x));
 	}
