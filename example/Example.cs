@@ -34,7 +34,7 @@ public static class Example {
 	public static string command(string line) {
 		string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 		GameManager manager = GameManager.singleTone;
-		bool menu = !manager.menuAnimator.triggers.Contains("Hide");
+		bool menu = menuShown;
 		float x = 0, seconds = 0;
 		bool timed = words.Length > 1 && number(words[words.Length - 1], out seconds);
 		bool pointed = words.Length == 3 && timed && number(words[1], out x);
@@ -86,12 +86,14 @@ public static class Example {
 		return float.TryParse(word, NumberStyles.Float, CultureInfo.InvariantCulture, out value);
 	}
 
+	static bool menuShown => !GameManager.singleTone.menuAnimator.triggers.Contains("Hide");
+
 	static string show() {
 		GameManager manager = GameManager.singleTone;
 		Text label = manager.textLabel.GetComponent<Text>();
 		Vector3 piece = manager.player.transform.localPosition;
 		LevelInfo level = Object.FindObjectOfType<LevelInfo>();
-		string menu = manager.menuAnimator.triggers.Contains("Hide") ? "hidden" : "\"" + Object.FindObjectOfType<InterfaceTranslate>().texts[0].text + "\"";
+		string menu = menuShown ? "\"" + Object.FindObjectOfType<InterfaceTranslate>().texts[0].text + "\"" : "hidden";
 		return FormattableString.Invariant($"label \"{label.text}\" alpha {label.color.a:0.00} | piece ({piece.x:0.00}, {piece.y:0.00}) {(manager.player.inGame ? "in game" : "not in game")} | speed {manager.player.yVelocity:0.00} | level {(level == null ? "none" : level.levelNumber + 1 + "")} | {(manager.gamePaused ? "paused" : "running")} | break sound {(manager.breakSound.isPlaying ? "on" : "off")} | menu {menu}");
 	}
 

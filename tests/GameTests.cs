@@ -26,11 +26,12 @@ public class GameTests {
 	}
 
 	static Text label => GameManager.singleTone.textLabel.GetComponent<Text>();
+	static string title => GameObject.Find("Title").GetComponent<Text>().text;
 
 	[Fact]
 	public void menuOpensInPortugueseAndThePieceRisesFiveSecondsLater() {
 		Transform piece = start().player.transform;
-		Assert.Equal("Toque para jogar", GameObject.Find("Title").GetComponent<Text>().text);
+		Assert.Equal("Toque para jogar", title);
 		Assert.True(GameManager.singleTone.player.freeMoviment);
 		Example.run(4.9f);
 		Assert.Equal(-6, piece.localPosition.y);
@@ -158,9 +159,9 @@ public class GameTests {
 	public void theChosenLanguageIsStoredAndFollowed() {
 		start();
 		Example.command("english");
-		Assert.Equal("Tap to play", GameObject.Find("Title").GetComponent<Text>().text);
+		Assert.Equal("Tap to play", title);
 		Example.command("portugues");
-		Assert.Equal("Toque para jogar", GameObject.Find("Title").GetComponent<Text>().text);
+		Assert.Equal("Toque para jogar", title);
 		Example.command("english");
 		Example.command("play");
 		Assert.Equal("Level 1", label.text);
