@@ -59,8 +59,8 @@ public class PLayer : MonoBehaviour
 
             handler.transform.Translate(0, yVelocity * Time.deltaTime, 0);
 
-            // A 0.2 margin past either edge counts as a crash.
-            if (transform.position.x < screenLimits.x - 0.2f || transform.position.x > screenLimits.y + 0.2f){
+            // In game, a 0.2 margin past either edge counts as a crash; before play no level is there to be reborn in.
+            if (inGame && (transform.position.x < screenLimits.x - 0.2f || transform.position.x > screenLimits.y + 0.2f)){
 				StartCoroutine(reset());
 			}
 		}

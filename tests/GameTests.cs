@@ -99,6 +99,11 @@ public class GameTests {
 	[Fact]
 	public void leavingTheScreenBreaksThePiece() {
 		GameManager manager = start();
+		Example.run(0.02f);
+		manager.player.transform.localPosition = new Vector3(3.05f, -6);
+		Example.run(0.02f);
+		Assert.False(manager.breakSound.isPlaying);
+		manager.player.transform.localPosition = new Vector3(0, -6);
 		Example.command("play");
 		manager.player.transform.localPosition = new Vector3(3, -6);
 		Example.run(0.02f);
