@@ -98,7 +98,7 @@ public class GameManager : MonoBehaviour {
 		Vector3 init = new Vector3(player.yVelocity, 0 ,0);
 		Vector3 final = new Vector3(newVelocity, 0 ,0);
 		float t = 0;
-		while(player.yVelocity != newVelocity){
+		while(t < 1 && player.yVelocity != newVelocity){
 			t += Time.deltaTime;
 			player.yVelocity = (Vector3.Lerp(init, final, mySigmoid(t))).x;
 			yield return null;

@@ -28,7 +28,7 @@ public class TraonsformMover : MonoBehaviour {
 		float t = 0;
 		Vector3 init = target.localPosition;
 		// to.localPosition is reread each frame; if to moves, the lerp follows it.
-		while(target.localPosition.x != to.localPosition.x || target.localPosition.y != to.localPosition.y){
+		while(t < 1 && (target.localPosition.x != to.localPosition.x || target.localPosition.y != to.localPosition.y)){
 			t += Time.deltaTime * velocity;
 			// Both localPositions are compared directly, so target and to need the same parent for
 			// this to line up.
