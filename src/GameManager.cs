@@ -135,7 +135,7 @@ public class GameManager : MonoBehaviour {
         pausePanel.SetActive(false);
 		gamePaused = false;
 		if (!player.inGame){
-			breakSound.Play();
+			breakSound.UnPause();
 		}
         
     }

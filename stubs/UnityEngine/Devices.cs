@@ -63,7 +63,7 @@ namespace UnityEngine {
 	/// <summary>Makes no sound: it only tells whether its clip, length seconds long, plays.</summary>
 	public class AudioSource : Behaviour {
 		public float length;
-		float end;
+		float end, left;
 		public bool isPlaying => Engine.time < end;
 
 		public void Play() {
@@ -71,7 +71,12 @@ namespace UnityEngine {
 		}
 
 		public void Pause() {
+			left = isPlaying ? end - Engine.time : 0;
 			end = 0;
+		}
+
+		public void UnPause() {
+			end = Engine.time + left;
 		}
 	}
 
