@@ -77,9 +77,8 @@ public class PLayer : MonoBehaviour
 		if (!GameManager.singleTone.gamePaused){
 			Vector3 v = Camera.main.WorldToViewportPoint(transform.position);
 			float h = Mathf.Abs(v.x - xViewPoint);
-			float x = 1;
 			float y = h == 0 ? 0 : (v.x - xViewPoint) / h;
-			rigidBody.AddForce(new Vector2(impulseForce*x*y, 0), ForceMode2D.Impulse);
+			rigidBody.AddForce(new Vector2(impulseForce*y, 0), ForceMode2D.Impulse);
 		}
 	}
 
