@@ -51,10 +51,10 @@ public class PLayer : MonoBehaviour
 		if (inGame || freeMoviment){
             // Spring impulse proportional to world x, e.g. oscForceConstant 2 at x = 1 gives -2
             // each physics step.
-            float oldForceX = -oscForceConstant * transform.position.x;
+            float springForceX = -oscForceConstant * transform.position.x;
             float oscForceAmortenaction = -bConstant * rigidBody.velocity.x;
 
-            rigidBody.AddForce(new Vector2(oldForceX, 0), ForceMode2D.Impulse);
+            rigidBody.AddForce(new Vector2(springForceX, 0), ForceMode2D.Impulse);
             rigidBody.AddForce(new Vector2(oscForceAmortenaction, 0), ForceMode2D.Impulse);
 
             handler.transform.Translate(0, yVelocity * Time.deltaTime, 0);
