@@ -1,4 +1,4 @@
-// The jobs of ../shared/JOBS.md, one test each, and the rules they rest on: each builds scene "main" with the example's builder and plays it frame by frame.
+// One test for each part of the game, and the rules the parts rest on: each builds scene "main" with the example's builder and plays it frame by frame.
 // They run one at a time in this one class, since the engine's state is static.
 using System;
 using UnityEngine;
