@@ -23,9 +23,9 @@ public class SideMoviment : MonoBehaviour {
 	IEnumerator _move(){
 		float t = 0;
 		Vector3 init = transform.localPosition;
-		// The sigmoid clamps at 1, so the lerp eventually lands exactly on the target and the loop
-		// ends.
-		while(transform.localPosition.x != finalPosition.x || transform.localPosition.y != finalPosition.y){
+		// The sigmoid clamps at 1, so the loop ends once t reaches 1, even where rounding keeps the
+		// lerp off the target.
+		while(t < 1 && (transform.localPosition.x != finalPosition.x || transform.localPosition.y != finalPosition.y)){
 			t += Time.deltaTime * velocity;
 			transform.localPosition = Vector3.Lerp(init, finalPosition, GameManager.singleTone.mySigmoid(t));
 			yield return null;
